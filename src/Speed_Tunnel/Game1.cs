@@ -1349,7 +1349,7 @@ namespace Speed_Tunnel
 
             }
 
-            protected override void OnExiting(object sender, EventArgs args)
+            protected override void OnExiting(object sender, ExitingEventArgs args)
             {
                 AccelerometerXL.DeInit();
                 graphics.Dispose();

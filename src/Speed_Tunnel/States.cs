@@ -88,6 +88,29 @@ namespace Speed_Tunnel
         public const short MENU_GLOBAL_HI_SCORE_WINDOW = 22;
         public const short MENU_INSERT_SCORE_WINDOW = 23;
 
+        // The names Game1 uses for the same screens; each screen keeps one id.
+        public const short STATE_GAME = APP_STATE_IN_GAME;
+        public const short STATE_MENU = APP_STATE_IN_MENU;
+        public const short MENU_STATE_MAIN = MENU_MAIN;
+        public const short MENU_STATE_ABOUT = MENU_INFO;
+        public const short MENU_STATE_GAME_PAUSE = MENU_IN_GAME;
+        public const short MENU_STATE_GAME = MENU_BUTTON_WHILE_GAME;
+        public const short END_GAME_STATE = MENU_IN_GAME_END_GAME;
+        public const short MENU_STATE_SPACE_CRAFT_CRASHED = MENU_IN_GAME_END_GAME;
+        public const short MENU_STATE_LOADING = MENU_LOADING_WINDOW;
+        public const short END_TRIAL_STATE = MENU_GO_TO_MARKETPLACE_WINDOW;
+        public const short MENU_STATE_GP_INSTRUCTIONS = MENU_OPTIONS_WINDOW;
+        public const short MENU_STATE_HIGHSCORE = MENU_SELECT_HISCORE_TYPE_WINDOW;
+        // Screens this version has not got.
+        public const short MENU_STATE_GP_LEVEL_COMPLETED = 24;
+        public const short MENU_STATE_LEVEL_INFO = 25;
+        public const short MENU_STATE_TUNNEL_NIVEL_INFO = 26;
+
+        public static class Menu
+        {
+            public const short gameOver = MENU_IN_GAME_END_GAME;
+        }
+
         public static Texture2D logoTex,newtTex;
         
 
@@ -101,6 +124,12 @@ namespace Speed_Tunnel
         public const int GAME_MODE_NO_COLLISION = 3;
         public const int GAME_MODE_TELEPORTATION = 4;
         public const int GAME_MODE_OUTSIDE = 5;
+
+        public const int TUNNEL_NORMAL_MODE = GAME_MODE_NORMAL;
+        public const int TUNNEL_HYPER_SPEED = GAME_MODE_HYPER_SPEED;
+        public const int TUNNEL_BOOST_MODE = GAME_MODE_SPEED_UP;
+        public const int TUNNEL_PROTECTION_MODE = GAME_MODE_NO_COLLISION;
+        public const int TUNNEL_TELEPORTATION_MODE = GAME_MODE_TELEPORTATION;
 
         public static int gameMode = GAME_MODE_NORMAL;
         public static short menuState = 0, menuStateTmp = 0;
@@ -133,6 +162,13 @@ namespace Speed_Tunnel
         public const short BUTTON_OPEN_LEVEL_NEXT = 20;
         public const short BUTTON_OPTIONS = 21;
         public const short BUTTON_ITEMS = 22;
+
+        public const short NONE_ID = BUTTON_NO_PRESSED;
+        public const short MENU_BUTTON_INFO = BUTTON_BACK_INFO;
+        public const short MENU_BUTTON_ABOUT = BUTTON_INFO;
+        public const short MENU_BUTTON_QUIT = BUTTON_QUIT_MAIN_MENU;
+        public const short MENU_BUTTON_START_NEW_GAME = BUTTON_LAUNCH_GAME;
+        public const short MENU_BUTTON_HIGHSCORE = 21;
 
         public static short buttonPressed = BUTTON_NO_PRESSED;
 
