@@ -236,7 +236,7 @@ namespace Speed_Tunnel
                             }
 
                             modelNum = currentLevel.obstType[TypeNum];
-                            this.tPeriod = currentLevel.tPeriod[modelNum];
+                            this.tPeriod = currentLevel.tPeriod[TypeNum];
                             TypeCounter = 0;
 
                             // With onlyFirstSeries, the level switches to random series after one
@@ -345,24 +345,26 @@ namespace Speed_Tunnel
             {
                 Obstace obst = obstList[i];
                 float range = 1.5f;
+                bool hit = false;
                 if (obst.isInUse() && States.gameMode == 0
                     && shoot.angleOut - range < obst.angleOuter && shoot.angleOut + range > obst.angleOuter
                     && shoot.doShoot)
                 {
                     if (shoot.type == 0)
                     {
-                        collided = true;
+                        hit = true;
                     }
                     if (shoot.type == 1)
                     {
                         Vector3 posOnTorus = tunnel.getPosOnTorus(MathHelper.ToRadians(180.0f), MathHelper.ToRadians(curveAngle + playerAngle - obst.angleInner), offset);
                         if (obst.checkCollision(playerAngle, modelColl, posOnTorus, ref States.playerBoundingSphere))
                         {
-                            collided = true;
+                            hit = true;
                         }
                     }
                 }
-                if (collided && obst.isActive)
+                collided |= hit;
+                if (hit && obst.isActive)
                 {
                     // The obstacle stays in use and fades, and performCollisonWithBullet clears
                     // isActive, so it is not hit a second time.
