@@ -60,14 +60,13 @@ namespace Speed_Tunnel.Tests
             Frames(3);
         }
 
-        /// <summary>Ends the game as the desktop platform does when its loop stops after Exit.</summary>
-        public void Stop()
+        /// <summary>
+        /// True once the game has asked to exit. In the frame it does, the platform runs its
+        /// OnExiting, and the game can run no further frames: Start makes the next one.
+        /// </summary>
+        public bool Exited()
         {
-            Do(() =>
-            {
-                Invoke(Game, "OnExiting", Game, new ExitingEventArgs());
-                Game.Dispose();
-            });
+            return Get<int>(Get<object>(Game, "Platform"), "_isExiting") > 0;
         }
 
         public void Do(Action action)
@@ -132,15 +131,36 @@ namespace Speed_Tunnel.Tests
         /// <summary>Back to the main menu, as the in-run exit does, for a test to start from.</summary>
         public void ToMainMenu()
         {
-            Do(() => Invoke(Get<object>(Game, "menu"), "quit_game"));
+            Do(() => Invoke(Menu, "quit_game"));
             Frames(2);
         }
 
+        /// <summary>From the main menu through start (and the how-to's ok) and the countdown.</summary>
+        public void StartRun()
+        {
+            ToMainMenu();
+            States.firtRun = 1;
+            Tap(400, 105);
+            Assert.True(FramesUntil(() => States.appState == States.APP_STATE_IN_GAME, 150));
+        }
+
+        public object Menu => Get<object>(Game, "menu");
+        public object Obstacles => Get<object>(Game, "obstManager");
+
+        /// <summary>A private field of Game1.</summary>
+        public T Field<T>(string name) => Get<T>(Game, name);
+
+        public void Field(string name, object value) => Set(Game, name, value);
+
         public static T Get<T>(object target, string name)
         {
-            Type type = target.GetType();
-            FieldInfo field = type.GetField(name, Any);
-            return (T)(field != null ? field.GetValue(target) : type.GetProperty(name, Any).GetValue(target));
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (field != null) return (T)field.GetValue(target);
+                PropertyInfo property = type.GetProperty(name, Any | BindingFlags.DeclaredOnly);
+                if (property != null) return (T)property.GetValue(target);
+            }
         }
 
         public static void Set(object target, string name, object value)
