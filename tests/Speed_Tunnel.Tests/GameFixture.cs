@@ -27,6 +27,8 @@ namespace Speed_Tunnel.Tests
 
         public Game1 Game;
         public ProgressDialog Dialog;
+        // Games that have exited stay referenced: finalized, they would shut SDL down under the next.
+        private readonly List<Game1> exited = new List<Game1>();
 
         public GameFixture()
         {
@@ -46,6 +48,7 @@ namespace Speed_Tunnel.Tests
         {
             Do(() =>
             {
+                if (Game != null) exited.Add(Game);
                 Activity1 activity = new Activity1();
                 ProgressDialog progressDialog = new ProgressDialog(activity);
                 progressDialog.SetMessage("Loading... please wait");
