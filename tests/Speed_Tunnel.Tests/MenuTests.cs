@@ -204,5 +204,28 @@ namespace Speed_Tunnel.Tests
             game.Back();
             Assert.Equal(expected, States.menuState);
         }
+
+        [Fact]
+        public void TheSliderKeepsItsKnobWithinItsBordersAndMapsItOntoMoveSensitivity()
+        {
+            game.ToMainMenu();
+            game.Tap(400, 315);
+            object options = GameFixture.Get<object>(game.Menu, "options_Window");
+            Button knob = GameFixture.Get<Button>(options, "mspeed");
+            float Sensitivity(float x)
+            {
+                game.Do(() => knob.position.X = x);
+                game.Frames(1);
+                return States.moveSens;
+            }
+
+            Assert.Equal(0f, Sensitivity(395f), 3);
+            Assert.Equal(-1f, Sensitivity(100f));
+            Assert.Equal(250f, knob.position.X);
+            Assert.Equal(1f, Sensitivity(700f));
+            Assert.Equal(550f, knob.position.X);
+            game.Do(() => knob.position.X = 400f);
+            game.Back();
+        }
     }
 }

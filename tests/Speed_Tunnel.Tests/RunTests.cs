@@ -296,5 +296,21 @@ namespace Speed_Tunnel.Tests
             Assert.Equal(States.APP_STATE_IN_MENU, States.appState);
             Assert.Equal(best, States.hiDist);
         }
+
+        [Fact]
+        public void ObstaclesHitOnlyInTheirWindowWhileActiveAndInNormalMode()
+        {
+            Flying();
+            PlaceObstacle(0, 180f, 175f);
+            game.Frames(2);
+            Obstace shot = PlaceObstacle(1, 180f, 179.3f);
+            game.Do(() => shot.performCollisonWithBullet());
+            game.Frames(2);
+            States.gameMode = States.GAME_MODE_NO_COLLISION;
+            PlaceObstacle(2, 180f, 179.3f);
+            game.Frames(1);
+            States.gameMode = States.GAME_MODE_NORMAL;
+            Assert.Equal(0f, States.damage);
+        }
     }
 }
