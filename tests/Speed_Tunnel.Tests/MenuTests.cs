@@ -104,12 +104,15 @@ namespace Speed_Tunnel.Tests
             Assert.Equal("on", Label("allSoundsONOFF"));
             game.Tap(540, 140);
             Assert.False(States.isMusic);
+            Assert.Equal("on", Label("musicONOFF"));
             Assert.Equal(MediaState.Stopped, MediaPlayer.State);
             game.Tap(540, 140);
             Assert.True(States.isMusic);
+            Assert.Equal("off", Label("musicONOFF"));
             Assert.Equal(MediaState.Playing, MediaPlayer.State);
             game.Tap(150, 190);
             Assert.Equal(1 - vibration, States.vibrationFeedback);
+            Assert.Equal(vibration == 0 ? "off" : "on", Label("vibrationONOFF"));
             game.Tap(150, 240);
             Assert.Equal(-1, States.invertControls);
             Assert.Equal("on", Label("invertONOFF"));
