@@ -103,19 +103,12 @@ namespace Speed_Tunnel
         /// </summary>
         public void Draw(Matrix view, Matrix projection, float alpha, Vector3 color, Texture2D texture, float fogStart, float fogEnd, Vector3 fogColor, float incAng)
         {
-            basicEffect.World = transformMatrix;
-            basicEffect.View = view;
-            basicEffect.Projection = projection;
             basicEffect.Alpha = MathHelper.Clamp(alpha, 0f, 1f);
             basicEffect.DiffuseColor = color;
             basicEffect.Texture = texture;
             basicEffect.TextureEnabled = true;
             basicEffect.LightingEnabled = false;
-            basicEffect.FogEnabled = true;
-            basicEffect.FogStart = fogStart;
-            basicEffect.FogEnd = fogEnd;
-            basicEffect.FogColor = fogColor;
-            draw(basicEffect);
+            drawPlaced(basicEffect, view, projection, fogStart, fogEnd, fogColor);
         }
 
         /// <summary>
@@ -124,17 +117,26 @@ namespace Speed_Tunnel
         /// </summary>
         public void DrawDual(Matrix view, Matrix projection, float alpha, Texture2D texture, Texture2D texture2, float fogStart, float fogEnd, Vector3 fogColor, float incAng)
         {
-            dualEffect.World = transformMatrix;
-            dualEffect.View = view;
-            dualEffect.Projection = projection;
             dualEffect.Alpha = MathHelper.Clamp(alpha, 0f, 1f);
             dualEffect.Texture = texture;
             dualEffect.Texture2 = texture2;
-            dualEffect.FogEnabled = true;
-            dualEffect.FogStart = fogStart;
-            dualEffect.FogEnd = fogEnd;
-            dualEffect.FogColor = fogColor;
-            draw(dualEffect);
+            drawPlaced(dualEffect, view, projection, fogStart, fogEnd, fogColor);
+        }
+
+        /// <summary>
+        /// Draws at the stored transform, seen through view and projection, fogged.
+        /// </summary>
+        private void drawPlaced<T>(T effect, Matrix view, Matrix projection, float fogStart, float fogEnd, Vector3 fogColor)
+            where T : Effect, IEffectMatrices, IEffectFog
+        {
+            effect.World = transformMatrix;
+            effect.View = view;
+            effect.Projection = projection;
+            effect.FogEnabled = true;
+            effect.FogStart = fogStart;
+            effect.FogEnd = fogEnd;
+            effect.FogColor = fogColor;
+            draw(effect);
         }
 
         private void draw(Effect effect)
