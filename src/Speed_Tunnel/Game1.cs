@@ -496,6 +496,8 @@ namespace Speed_Tunnel
                     launchTime.Reset();
                     launchTime.Start();
                     States.speedLevel = 0;
+                    tunnelSpeedLevel = 0.0011f;
+                    States.distTelePlus = 0;
 
                     // Obstacles are reset relative to the current totalTime, which only ever
                     // increases.

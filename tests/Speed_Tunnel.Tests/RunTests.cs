@@ -282,6 +282,10 @@ namespace Speed_Tunnel.Tests
         {
             Flying();
             States.hiDist = 0;
+            game.Do(() => GameFixture.Set(game.Obstacles, "dist", (LevelsManager.speedLevels[1, 0] + 2.5f) / States.speedPlus));
+            Assert.True(game.FramesUntil(() => States.speedLevel == 1, 300));
+            Take("teleBall");
+            EndOfMode();
             Crash(30f);
             int best = (int)(States.dist * States.speedPlus + States.distTelePlus);
 
@@ -289,6 +293,8 @@ namespace Speed_Tunnel.Tests
             Assert.Equal(States.MENU_BUTTON_WHILE_GAME, States.menuState);
             Assert.Equal(0f, States.damage);
             Assert.Equal(best, States.hiDist);
+            Assert.Equal(0f, States.distTelePlus);
+            Assert.Equal(0.0011f, LevelSpeed); // a start's first run: tunnelSpeedLevel's first value
 
             Assert.True(game.FramesUntil(() => Speed >= LevelSpeed, 150));
             Crash(1f);
