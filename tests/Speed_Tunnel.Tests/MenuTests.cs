@@ -143,7 +143,7 @@ namespace Speed_Tunnel.Tests
             game.ToMainMenu();
             game.Tap(400, 175);
             Assert.Equal(States.MENU_SELECT_HISCORE_TYPE_WINDOW, States.menuState);
-            game.Tap(400, 0 + 170);
+            game.Tap(400, 170);
             Assert.Equal(States.MENU_LOCAL_HI_SCORE_WINDOW, States.menuState);
             game.Back();
             Assert.Equal(States.MENU_SELECT_HISCORE_TYPE_WINDOW, States.menuState);

@@ -210,12 +210,18 @@ namespace Speed_Tunnel.Tests
             Assert.Equal(bonus + 10f, States.distTelePlus);
         }
 
+        /// <summary>Puts the run just past level 2's distance; its popup's countdown follows.</summary>
+        private void PastTheNextLevelsDistance()
+        {
+            game.Do(() => GameFixture.Set(game.Obstacles, "dist", (LevelsManager.speedLevels[1, 0] + 2.5f) / States.speedPlus));
+        }
+
         [Fact]
         public void AtTheLevelsDistanceThePopupCountsDownThenTheNextLevelStarts()
         {
             Flying();
             object menu = game.Menu;
-            game.Do(() => GameFixture.Set(game.Obstacles, "dist", (LevelsManager.speedLevels[1, 0] + 2.5f) / States.speedPlus));
+            PastTheNextLevelsDistance();
             game.Frames(2);
             Assert.True(States.speedLevelChanging);
             Assert.True(GameFixture.Get<bool>(menu, "smallInfo"));
@@ -282,7 +288,7 @@ namespace Speed_Tunnel.Tests
         {
             Flying();
             States.hiDist = 0;
-            game.Do(() => GameFixture.Set(game.Obstacles, "dist", (LevelsManager.speedLevels[1, 0] + 2.5f) / States.speedPlus));
+            PastTheNextLevelsDistance();
             Assert.True(game.FramesUntil(() => States.speedLevel == 1, 300));
             Take("teleBall");
             EndOfMode();
