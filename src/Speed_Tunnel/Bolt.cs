@@ -66,7 +66,7 @@ namespace Speed_Tunnel
         {
             Color c = color;
             if (extraColor > 0)
-                c = color;
+                c = specialColor;
             sprite.Draw(boltTex[t], boltRect, c);
         }
 

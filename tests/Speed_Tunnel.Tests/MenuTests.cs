@@ -1,5 +1,6 @@
 using System.IO.IsolatedStorage;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
 using Xunit;
@@ -27,6 +28,37 @@ namespace Speed_Tunnel.Tests
             Assert.Equal(States.MENU_MAIN, States.menuState);
             Assert.True(States.contentThreadLoaded);
             Assert.Equal(MediaState.Playing, MediaPlayer.State);
+
+            // A screen fades in over the bolts in their special colour, then they take their own.
+            game.Tap(400, 245);
+            game.Frames(1);
+            Assert.Contains(Color.Red, BackgroundBolts());
+            Assert.DoesNotContain(Color.Yellow, BackgroundBolts());
+            game.Frames(30);
+            Assert.Contains(Color.Yellow, BackgroundBolts());
+            game.Back();
+        }
+
+        /// <summary>The menu's background, drawn with opaque bolt frames in place of the blank art.</summary>
+        private Color[] BackgroundBolts()
+        {
+            Color[] pixels = new Color[800 * 480];
+            game.Do(() =>
+            {
+                GraphicsDevice device = game.Game.GraphicsDevice;
+                Texture2D[] art = Bolt.boltTex;
+                using Texture2D frame = new Texture2D(device, 1, 1);
+                using RenderTarget2D target = new RenderTarget2D(device, 800, 480);
+                frame.SetData(new[] { Color.White });
+                Bolt.boltTex = new[] { frame, frame, frame, frame };
+                device.SetRenderTarget(target);
+                device.Clear(Color.Black);
+                GameFixture.Invoke(GameFixture.Get<object>(game.Menu, "backgroud"), "draw");
+                device.SetRenderTarget(null);
+                Bolt.boltTex = art;
+                target.GetData(pixels);
+            });
+            return pixels;
         }
 
         [Fact]
