@@ -101,6 +101,21 @@ namespace Speed_Tunnel.Tests
             PlaceObstacle(0, 180f, 179.3f);
             game.Frames(2);
             Assert.Equal(0f, States.damage);
+
+            // When level 1's first series ends, the next obstacle waits the second series' spacing.
+            Flying();
+            object obstacles = game.Obstacles;
+            LevelsManager level = GameFixture.Get<LevelsManager>(obstacles, "currentLevel");
+            game.Do(() =>
+            {
+                level.modelSeries = true;
+                GameFixture.Set(obstacles, "TypeNum", 0);
+                GameFixture.Set(obstacles, "TypeCounter", 1000);
+                GameFixture.Set(obstacles, "dist", 5f);
+            });
+            Assert.True(game.FramesUntil(() => GameFixture.Get<int>(obstacles, "TypeNum") == 1, 5));
+            Assert.Equal(level.obstType[1], GameFixture.Get<int>(obstacles, "modelNum"));
+            Assert.Equal(level.tPeriod[1], GameFixture.Get<float>(obstacles, "tPeriod"));
         }
 
         [Fact]
