@@ -193,9 +193,9 @@ namespace Speed_Tunnel {
                     effect.DiffuseColor = color;
                     effect.SpecularColor = color;
                     effect.AmbientLightColor = Color.LightGray.ToVector3();
-                    // The model's world transform is combined with the bone transform of each
-                    // mesh.
-                    effect.World = trans * transforms[mesh.ParentBone.Index];
+                    // Each mesh's bone transform places it in the model, then the model's world
+                    // transform places the model.
+                    effect.World = transforms[mesh.ParentBone.Index] * trans;
 
                     effect.View = v;
                     effect.Projection = p;
