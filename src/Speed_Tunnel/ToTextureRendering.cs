@@ -44,14 +44,11 @@ namespace Speed_Tunnel
         /// </summary>
         public void renderToTexture(Texture2D currentTunnelTex, ObstManager obstMng)
         {
-            // Clears before SetRenderTarget, so this clears whatever target is bound at entry, not
-            // renderTarget.
-            device.Clear(ClearOptions.Target | ClearOptions.DepthBuffer, new Color(0f, 0f, 0f, 0f), 1.0f, 0);
-
             device.SamplerStates[0] = SamplerState.LinearWrap;
             // Everything drawn between here and SetRenderTarget(null) lands in renderTarget; the
             // target must be unbound before getTexture's result is sampled.
             device.SetRenderTarget(renderTarget);
+            device.Clear(ClearOptions.Target | ClearOptions.DepthBuffer, new Color(0f, 0f, 0f, 0f), 1.0f, 0);
 
             spriteBatch.Begin();
             // Base layer: the tunnel texture stretched to fill the whole 256x256 target, drawn
