@@ -457,6 +457,10 @@ namespace Speed_Tunnel
                 {
                     transTunnel.Dispose(); //Se libera la memoria del tunel geometria, tunel transparente
                 }
+                if (transTunnel_2 != null)
+                {
+                    transTunnel_2.Dispose();
+                }
             }
 
 
