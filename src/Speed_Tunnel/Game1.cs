@@ -345,7 +345,7 @@ namespace Speed_Tunnel
                 Sounds.loadInGameSounds(Content);//Se cargan todos los sonidos en el juego
                 Music.loadGameMusic(Content);// Se carga todas las musicas en el juego...
 
-                // startNewGameSet1 refuses to start until this flag is true and shows the loading
+                // startNewGame refuses to start until this flag is true and shows the loading
                 // state instead.
                 States.contentThreadLoaded = true;
             }
@@ -469,7 +469,7 @@ namespace Speed_Tunnel
             /// If content has not finished loading, this shows the loading state and leaves the
             /// game state untouched. Either way the pressed button is consumed.
             /// </summary>
-            public void startNewGameSet1() //KEEP WRITABLE STATES SPLIT
+            public void startNewGame()
             {
                 if (States.contentThreadLoaded)
                 {
@@ -1211,12 +1211,12 @@ namespace Speed_Tunnel
                     case States.STATE_GAME:	
                         if (States.buttonPressed == 8)//no_trial_to_start
                         {
-                            startNewGameSet1();
+                            startNewGame();
 
                         }
                         if (States.buttonPressed == 20)//on_castle
                         {
-                            startNewGameSet1();
+                            startNewGame();
 
                         }
 
@@ -1250,7 +1250,7 @@ namespace Speed_Tunnel
                             default:
                                 break;
                             case States.MENU_BUTTON_START_NEW_GAME://on_new_game
-                                startNewGameSet1();
+                                startNewGame();
                                 break;
                             case States.MENU_BUTTON_HIGHSCORE:
                                 States.menuState = States.MENU_STATE_HIGHSCORE;
