@@ -1209,12 +1209,12 @@ namespace Speed_Tunnel
                         break;
 
                     case States.STATE_GAME:	
-                        if (States.buttonPressed == 8)//no_trial_to_start
+                        if (States.buttonPressed == States.BUTTON_TRY_AGAIN)
                         {
                             startNewGame();
 
                         }
-                        if (States.buttonPressed == 20)//on_castle
+                        if (States.buttonPressed == States.BUTTON_OPEN_LEVEL_NEXT)
                         {
                             startNewGame();
 
@@ -1223,7 +1223,7 @@ namespace Speed_Tunnel
                         // Pause stores the current speed and sets it to 0. Cancelling the pause
                         // restores it, so pressing pause twice without a cancel in between would
                         // store 0.
-                        if (States.buttonPressed == 6) //set_pause
+                        if (States.buttonPressed == States.BUTTON_MENU_WHILE_GAME) //set_pause
                         {
                             tempTunnelSpeed = tunnelSpeed;
                             tunnelSpeed = 0;
@@ -1232,7 +1232,7 @@ namespace Speed_Tunnel
 
                         }
 
-                        if (States.buttonPressed == 7) //cancel_pause
+                        if (States.buttonPressed == States.BUTTON_RESUME) //cancel_pause
                         {
                             tunnelSpeed = tempTunnelSpeed;
                             States.menuState = States.MENU_STATE_GAME;
