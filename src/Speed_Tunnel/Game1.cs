@@ -179,9 +179,6 @@ namespace Speed_Tunnel
                 States.W = graphics.PreferredBackBufferWidth;
                 States.H = graphics.PreferredBackBufferHeight;
 
-                States.W = graphics.PreferredBackBufferWidth;
-                States.H = graphics.PreferredBackBufferHeight;
-
                 // The menu scale factors map the 800x480 layout onto the real back buffer size.
                 States.msX = States.W / States.targetW;
                 States.msY = States.H / States.targetH;
@@ -300,8 +297,7 @@ namespace Speed_Tunnel
                             {
                                 using (StreamReader reader = new StreamReader(fs))
                                 {
-                                    string o = reader.ReadToEnd();
-                                    States.playerName = o;
+                                    States.playerName = reader.ReadToEnd();
                                 }
                             }
                         }
@@ -1281,9 +1277,8 @@ namespace Speed_Tunnel
 				#region Input
 				if (States.appState == States.STATE_GAME && States.menuState == States.MENU_STATE_GAME) // El juego normal con el
 				{
-					// estabilizacion con factor de 7
-					float stabilization = 7f;
-					stabilization = 16f;
+					// estabilizacion con factor de 16
+					float stabilization = 16f;
                     // Tilt on the accelerometer's Y axis steers the player angle. The gain is
                     // moveFactor + 16 * moveSens, and invertControls flips the direction.
                     if (AccelerometerXL.GetState().Acceleration.Y > 0)
@@ -1362,10 +1357,8 @@ namespace Speed_Tunnel
 
                 // Save high score and settings.
                 IsolatedStorageFile home = IsolatedStorageFile.GetUserStoreForApplication();
-                IsolatedStorageFileStream fs = null;
-                // fs and stream are the same object, so disposing stream at the end of the block
-                // also closes fs. CreateFile overwrites the previous save.
-                using (IsolatedStorageFileStream stream = fs = home.CreateFile(SAVE_FILE))
+                // CreateFile overwrites the previous save.
+                using (IsolatedStorageFileStream fs = home.CreateFile(SAVE_FILE))
                 {
                     if (fs != null)
                     {
