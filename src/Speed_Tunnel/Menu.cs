@@ -41,8 +41,8 @@ namespace Speed_Tunnel
 
         Random rand = new Random();
         /// <summary>
-        /// Upper bound for States.infoWindowTime. The in-run update (state 4) adds one per call
-        /// until it reaches this value.
+        /// Upper bound for States.infoWindowTime. The in-run update (MENU_BUTTON_WHILE_GAME) adds one
+        /// per call until it reaches this value.
         /// </summary>
         const int infoWindowTimeMax = 190;
 
@@ -103,8 +103,8 @@ namespace Speed_Tunnel
         string smallInfo_line_1= "", smallInfo_line_2="";
         Stopwatch startInTime = new Stopwatch();
         /// <summary>
-        /// Length of the pre-start countdown in milliseconds. update() leaves state 19 once
-        /// startInTime passes it.
+        /// Length of the pre-start countdown in milliseconds. update() leaves MENU_START_IN_WINDOW
+        /// once startInTime passes it.
         /// </summary>
         int startInTime_limit = 2000;
 
@@ -441,7 +441,7 @@ namespace Speed_Tunnel
         {
             // Shows the time left as startInTime_limit minus the elapsed milliseconds, as a
             // double. For example, 500.25 ms in gives "1499.75". The value can dip just below zero
-            // for the frame before update() leaves state 19.
+            // for the frame before update() leaves MENU_START_IN_WINDOW.
             string t_0 = "start in", t_1 = Convert.ToString(startInTime_limit - startInTime.Elapsed.TotalMilliseconds);
             float txtSpeedScale = 1f;
             Vector2 txtScale = new Vector2(2, 1.5f), txtScale_1 = new Vector2(2, 1.5f);
@@ -512,7 +512,7 @@ namespace Speed_Tunnel
 
         /// <summary>
         /// Draws the tilt graphic, rotated by tiltRot, and the instruction lines. tiltRot is only
-        /// advanced by update() in states 15 and 20.
+        /// advanced by update() on the two how-to screens.
         /// </summary>
         public void howToWindow()
         {
@@ -583,7 +583,7 @@ namespace Speed_Tunnel
 
         }
         /// <summary>
-        /// Shown in state 11 with menu_back. Back from here returns to options, state 12.
+        /// Shown in MENU_OPTION_NOT_IN_TRIAL with menu_back. Back from here returns to options.
         /// </summary>
         public void optionNotInTrialWindow()
         {
@@ -605,7 +605,7 @@ namespace Speed_Tunnel
 
 
         /// <summary>
-        /// Trial-only exit screen (state 18), reached by pressing back on the main menu while in
+        /// Trial-only exit screen (MENU_CHECK_OTHER_GAMES_WINDOW), reached by pressing back on the main menu while in
         /// trial mode.
         /// </summary>
         public void checkOtherGamesWindow()
@@ -1117,62 +1117,62 @@ namespace Speed_Tunnel
 
 
         /// <summary>
-        /// In-run screens, keyed by States.menuState. Any state without its own case, including 4,
-        /// 7, 8 and 9, draws the HUD. The shoot and jump buttons follow unless States.gameMode is
-        /// 4.
+        /// In-run screens, keyed by States.menuState. Any state without its own case, including the run
+        /// itself (MENU_BUTTON_WHILE_GAME), draws the HUD. The shoot and jump buttons follow except
+        /// in tele-portation.
         /// </summary>
         public void drawMenuInGame(float tunnelSpeed, float sz, int artifactCollected, float dist, float energy, ref Shoot shoot)
         {
             switch (States.menuState)
             {
 
-                // State 23 shows the result of saving a score online.
-                case 23:
+                // This screen shows the result of saving a score online.
+                case States.MENU_INSERT_SCORE_WINDOW:
                     backgroundWindow();
                     drawSaveGlobalHi_Score_Window();
                     break;
 
-                case 3: // INGAME MENU
+                case States.MENU_IN_GAME:
                     backgroundWindow();
                     drawList(ref menuInGame_ButtonsList);
                     break;
 
-                case 5: // end game WINDOW
+                case States.MENU_IN_GAME_END_GAME:
                     backgroundWindow();
                     inGameEndGameWindow(dist);
                     drawList(ref loose_ButtonsList);
                     break;
                 
-                case 6: // prompt
+                case States.MENU_MUSIC_PROMPT:
                     backgroundWindow();
                     musicBackgroundPrompt();
                     drawList(ref prompt_ButtonsList);
                     break;
               
-                case 10:
+                case States.MENU_GO_TO_MARKETPLACE_WINDOW:
                     backgroundWindow();
                     goToMarketplaceWindow();
                     drawList(ref trial_ButtonsList);
                     break;
                 
-                case 12:
+                case States.MENU_OPTIONS_WINDOW:
                     backgroundWindow();
                     options_Window.draw(spriteBatch);
                     break;
                 
-                case 11:
+                case States.MENU_OPTION_NOT_IN_TRIAL:
                     backgroundWindow();
                     optionNotInTrialWindow();
                     menu_back.Draw(spriteBatch);
                     break;
 
-                case 7: //in game (resume)
-                case 8: //in game(loading)
-                case 9://in-ganme (destroyed)
-                case 4: // in-game
+                case States.MENU_BACK_BUTTON_PRESSED:
+                case States.MENU_LOADING_WINDOW:
+                case States.MENU_LEVEL_CHOSE_WINDOW:
+                case States.MENU_BUTTON_WHILE_GAME: // in-game
                 default:
                     HUD(tunnelSpeed, sz, artifactCollected, dist, energy);
-                    if(States.gameMode!=4)
+                    if(States.gameMode!=States.GAME_MODE_TELEPORTATION)
                     {
 
                         // Energy is checked first. Below the minimum the button reads "no energy"
@@ -1225,19 +1225,19 @@ namespace Speed_Tunnel
 
 
         /// <summary>
-        /// Menu screens, drawn only when States.appState is 2. The frame is cleared first, so
+        /// Menu screens, drawn only in the menus (APP_STATE_IN_MENU). The frame is cleared first, so
         /// nothing from the run shows through.
         /// </summary>
         public void drawMenuInMenu()
         {
-            if (States.appState == 2)
+            if (States.appState == States.APP_STATE_IN_MENU)
             {
                 device.Clear(ClearOptions.DepthBuffer | ClearOptions.Target, Color.Black, 1.0f, 0);
                 device.BlendState = BlendState.AlphaBlend;
 
                 // On the main menu the buttons and rate icon are drawn before the animated
                 // background. Keep this order if the layering should stay as it is.
-                if (States.menuState == 1) {
+                if (States.menuState == States.MENU_MAIN) {
                     drawList(ref main_ButtonsList);
                     mainWindow(spriteBatch);
                 }
@@ -1249,74 +1249,74 @@ namespace Speed_Tunnel
                 switch (States.menuState)
                 {
 
-                    case 23:
+                    case States.MENU_INSERT_SCORE_WINDOW:
                         backgroundWindow();
                         drawSaveGlobalHi_Score_Window();
                         break;
 
-                    case 20: // how to before start                   
+                    case States.MENU_HOW_TO_BEFORE_START_WINDOW:
                         howToBeforeStartWindow(spriteBatch);
                         break;
-                    case 19: //before start
+                    case States.MENU_START_IN_WINDOW:
                         startInWindow();
                         break;
 
-                    case 18:
+                    case States.MENU_CHECK_OTHER_GAMES_WINDOW:
                         backgroundWindow();
                         checkOtherGamesWindow();
                         checkItButton.Draw(spriteBatch);                       
                         break;
                     // The panel only. The item text and arrows come from drawItemsWindow, which
                     // the caller must invoke as well.
-                    case 16://items                        
+                    case States.MENU_ITEMS_WINDOW:
                         backgroundWindow();
                         
                         break;
-                    case 1://main                        
+                    case States.MENU_MAIN:
                         
                         break;
 
-            case 2: // info                        
+            case States.MENU_INFO:
                 drawList(ref info_ButtonsList);
                 break;
-            case 6:
+            case States.MENU_MUSIC_PROMPT:
                 backgroundWindow();
                 musicBackgroundPrompt();
                 drawList(ref prompt_ButtonsList);
                 break;
 
-            case 8:
+            case States.MENU_LOADING_WINDOW:
                 backgroundWindow();
                 loadingWindow();
                 break;
-            case 12://options
+            case States.MENU_OPTIONS_WINDOW:
                 backgroundWindow();
                 options_Window.draw(spriteBatch);
                 break;
-            case 14://about
+            case States.MENU_ABOUT_WINDOW:
                 aboutWindow();
                 break;
-            case 15://howto
+            case States.MENU_HOW_TO_WINDOW:
                 howToWindow();
                 break;
-            case 17:
+            case States.MENU_LOCAL_HI_SCORE_WINDOW:
                 backgroundWindow();
                 drawLocalHi_Score_Window();
                 break;
             // The page buttons are drawn after the table, which has just set their visibility.
-            case 22:
+            case States.MENU_GLOBAL_HI_SCORE_WINDOW:
                 backgroundWindow();
                 drawGlobalHi_Score_Window();
                 hiScoreNextButton.Draw(spriteBatch);
                 hiScorePrevButton.Draw(spriteBatch);
                         break;
 
-            case 21:
+            case States.MENU_SELECT_HISCORE_TYPE_WINDOW:
                 drawList(ref hiscore_Local_global_ButtonsList);
                 break;
 
 
-             case 11:
+             case States.MENU_OPTION_NOT_IN_TRIAL:
                 backgroundWindow();
                 optionNotInTrialWindow();
                 menu_back.Draw(spriteBatch);
@@ -1331,12 +1331,12 @@ namespace Speed_Tunnel
         }
 
         /// <summary>
-        /// Separate from drawMenuInMenu, and does nothing outside state 16. The arrows use
+        /// Separate from drawMenuInMenu, and does nothing outside the items screen. The arrows use
         /// DrawCustomSize rather than Draw.
         /// </summary>
         public void drawItemsWindow()
         {
-            if (States.menuState == 16)
+            if (States.menuState == States.MENU_ITEMS_WINDOW)
             {
                 itemsWindow();
 
@@ -1363,56 +1363,56 @@ namespace Speed_Tunnel
             {
 
                 // The score is recorded before quitting so the run's result is kept.
-                case 23:
+                case States.MENU_INSERT_SCORE_WINDOW:
                     noticeHiScore();
                     quit_inGame_OnClick(null);
                     break;
-                case 17:
-                    States.buttonPressed = 21;
-                    States.menuState = 21;
+                case States.MENU_LOCAL_HI_SCORE_WINDOW:
+                    States.buttonPressed = States.MENU_BUTTON_HIGHSCORE;
+                    States.menuState = States.MENU_SELECT_HISCORE_TYPE_WINDOW;
                     break;
 
                 // HiScore.back() runs before returning to the local/global chooser.
-                case 22:
+                case States.MENU_GLOBAL_HI_SCORE_WINDOW:
                     HiScore.back();
-                    States.menuState = 21;
+                    States.menuState = States.MENU_SELECT_HISCORE_TYPE_WINDOW;
                     break;
 
-                case 21:
-                    States.menuState = 1;
+                case States.MENU_SELECT_HISCORE_TYPE_WINDOW:
+                    States.menuState = States.MENU_MAIN;
                     break;
-                case 20:
-                    States.menuState = 1;
-                    break;
-
-                case 19:
-                    States.menuState = 1;
+                case States.MENU_HOW_TO_BEFORE_START_WINDOW:
+                    States.menuState = States.MENU_MAIN;
                     break;
 
-                case 11: // options trial
-                    States.menuState = 12;
+                case States.MENU_START_IN_WINDOW:
+                    States.menuState = States.MENU_MAIN;
+                    break;
+
+                case States.MENU_OPTION_NOT_IN_TRIAL:
+                    States.menuState = States.MENU_OPTIONS_WINDOW;
 
                     break;
 
-                case 4: // ingame
-                    States.buttonPressed = 6;
+                case States.MENU_BUTTON_WHILE_GAME: // ingame
+                    States.buttonPressed = States.BUTTON_MENU_WHILE_GAME;
                     break;
 
-                case 2: // info                    
-                    States.buttonPressed = 2;
+                case States.MENU_INFO:
+                    States.buttonPressed = States.BUTTON_BACK_INFO;
                     break;
 
-                case 15: // howto             
-                    States.buttonPressed = 3;
+                case States.MENU_HOW_TO_WINDOW:
+                    States.buttonPressed = States.BUTTON_INFO;
                     break;
 
-                case 14: // about                  
-                    States.buttonPressed = 3;
+                case States.MENU_ABOUT_WINDOW:
+                    States.buttonPressed = States.BUTTON_INFO;
                     break;
 
                 // In trial mode, back from the main menu opens the other-games screen first. From
                 // there, back again sets buttonPressed 4 (see the trial case).
-                case 1: // menu                   
+                case States.MENU_MAIN:
                     if (States.GetisTrial())
                     {
                         States.menuState = 18;
@@ -1423,57 +1423,57 @@ namespace Speed_Tunnel
                     }
                     break;
 
-                case 18: // trial               
-                    States.buttonPressed = 4;
+                case States.MENU_CHECK_OTHER_GAMES_WINDOW: // trial
+                    States.buttonPressed = States.BUTTON_QUIT_MAIN_MENU;
                     break;
 
-                case 16:  // items                   
-                    States.buttonPressed = 3;
+                case States.MENU_ITEMS_WINDOW:
+                    States.buttonPressed = States.BUTTON_INFO;
                     break;
 
-                case 3: // in-game menu                    
-                    States.buttonPressed = 7;
+                case States.MENU_IN_GAME:
+                    States.buttonPressed = States.BUTTON_RESUME;
                     break;
 
-                case 9: // destroyed                    
-                    States.menuState = 1;
+                case States.MENU_LEVEL_CHOSE_WINDOW:
+                    States.menuState = States.MENU_MAIN;
                     break;
 
                 // The same screen is used from the menus and from a run. appState chooses whether
                 // back returns to the main menu or to the in-game menu.
-                case 12: // options
-                    if (States.appState == 2)
+                case States.MENU_OPTIONS_WINDOW:
+                    if (States.appState == States.APP_STATE_IN_MENU)
                     {
-                        States.menuState = 1;
+                        States.menuState = States.MENU_MAIN;
                     }
-                    if (States.appState == 1)
+                    if (States.appState == States.APP_STATE_IN_GAME)
                     {
-                        States.menuState = 3;
+                        States.menuState = States.MENU_IN_GAME;
                     }
                     break;
 
-                case 10: // trial buy
+                case States.MENU_GO_TO_MARKETPLACE_WINDOW: // trial buy
                     alpha = 0;
                     quit_inGame_OnClick(null);
                     break;
 
                 // Sets the return state and then calls the "no" handler, which sets the same state
                 // again and turns music off.
-                case 6:// prompt
-                    if (States.appState == 2)
+                case States.MENU_MUSIC_PROMPT:
+                    if (States.appState == States.APP_STATE_IN_MENU)
                     {
-                        States.menuState = 1;
+                        States.menuState = States.MENU_MAIN;
                     }
-                    if (States.appState == 1)
+                    if (States.appState == States.APP_STATE_IN_GAME)
                     {
-                        States.menuState = 3;
+                        States.menuState = States.MENU_IN_GAME;
                     }
                     no_prompt_OnClick(null);
                     break;
 
                 // quit_game does not touch States.dist or points, so noticeHiScore after it still
                 // sees this run's values.
-                case 5: // endgame
+                case States.MENU_IN_GAME_END_GAME:
                     alpha = 0;
                     quit_inGame_OnClick(null);
                     noticeHiScore();
@@ -1485,7 +1485,7 @@ namespace Speed_Tunnel
             Sounds.stopItemLoop();
 
             // When back has just set buttonPressed to 4, no back sound is played.
-            if (States.buttonPressed != 4) {
+            if (States.buttonPressed != States.BUTTON_QUIT_MAIN_MENU) {
                 Sounds.playSnd(Sounds.SN_BACK);
             }
         }
@@ -1563,18 +1563,18 @@ namespace Speed_Tunnel
         {
             alpha = 0;
 
-            States.buttonPressed = 8;
+            States.buttonPressed = States.BUTTON_TRY_AGAIN;
             Sounds.playSnd(Sounds.SN_BEEP);
         }
 
         private void about_info_OnClick(object sender)
         {
-            States.menuState = 14;
+            States.menuState = States.MENU_ABOUT_WINDOW;
             Sounds.playSnd(Sounds.SN_BEEP);
         }
         private void howTo_info_OnClick(object sender)
         {
-            States.menuState = 15;
+            States.menuState = States.MENU_HOW_TO_WINDOW;
             Sounds.playSnd(Sounds.SN_BEEP);
         }
 
@@ -1584,7 +1584,7 @@ namespace Speed_Tunnel
         /// </summary>
         private void globalHiScoreButton_OnClick(object sender)
         {
-            States.menuState = 22;
+            States.menuState = States.MENU_GLOBAL_HI_SCORE_WINDOW;
             Sounds.playSnd(Sounds.SN_BEEP);
             HiScore.resetLimit();
             HiScore.getHiscore(true);
@@ -1593,26 +1593,26 @@ namespace Speed_Tunnel
 
         private void localHiScoreButton_OnClick(object sender)
         {
-            States.menuState = 17;
+            States.menuState = States.MENU_LOCAL_HI_SCORE_WINDOW;
             Sounds.playSnd(Sounds.SN_BEEP);
         }
 
         private void hiScore_info_OnClick(object sender)
         {
-            States.menuState = 21;
+            States.menuState = States.MENU_SELECT_HISCORE_TYPE_WINDOW;
             Sounds.playSnd(Sounds.SN_BEEP);
         }
 
 
         /// <summary>
-        /// Records the score as well as requesting a restart (buttonPressed 8), so replaying does
+        /// Records the score as well as requesting a restart (BUTTON_TRY_AGAIN), so replaying does
         /// not lose the run's best.
         /// </summary>
         private void tryAgain_loose_OnClick(object sender)
         {
             alpha = 0;
 
-            States.buttonPressed = 8;
+            States.buttonPressed = States.BUTTON_TRY_AGAIN;
             Sounds.playSnd(Sounds.SN_BEEP);
             noticeHiScore();
         }
@@ -1630,16 +1630,16 @@ namespace Speed_Tunnel
         }
 
         /// <summary>
-        /// buttonPressed ends as 0. The earlier 5 is overwritten before this method returns. After
-        /// the call the app is back in the menus on the main screen, with run and menu sounds
-        /// stopped and game music stopped.
+        /// buttonPressed ends as BUTTON_NO_PRESSED. The earlier BUTTON_QUIT_IN_GAME is overwritten
+        /// before this method returns. After the call the app is back in the menus on the main
+        /// screen, with run and menu sounds stopped and game music stopped.
         /// </summary>
         public void quit_game()
         {
-            States.buttonPressed = 5;
-            States.menuState = 1;
-            States.appState = 2;
-            States.buttonPressed = 0;
+            States.buttonPressed = States.BUTTON_QUIT_IN_GAME;
+            States.menuState = States.MENU_MAIN;
+            States.appState = States.APP_STATE_IN_MENU;
+            States.buttonPressed = States.BUTTON_NO_PRESSED;
 
 
             Sounds.stopAllInGameAndMenuSounds();
@@ -1663,13 +1663,13 @@ namespace Speed_Tunnel
         {
             alpha = 0;
 
-            if (States.appState == 2)
+            if (States.appState == States.APP_STATE_IN_MENU)
             {
-                States.menuState = 1;
+                States.menuState = States.MENU_MAIN;
             }
-            if (States.appState == 1)
+            if (States.appState == States.APP_STATE_IN_GAME)
             {
-                States.menuState = 3;
+                States.menuState = States.MENU_IN_GAME;
             }
 
             States.isMusic = false;
@@ -1688,23 +1688,23 @@ namespace Speed_Tunnel
         {
             alpha = 0;
 
-            if (States.appState == 1)
+            if (States.appState == States.APP_STATE_IN_GAME)
             {
                 Music.setStartGameSudden();
             }
 
-            if (States.appState == 2)
+            if (States.appState == States.APP_STATE_IN_MENU)
             {
                 Music.startMenuMusic();
             }
 
-            if (States.appState == 2)
+            if (States.appState == States.APP_STATE_IN_MENU)
             {
-                States.menuState = 1;
+                States.menuState = States.MENU_MAIN;
             }
-            if (States.appState == 1)
+            if (States.appState == States.APP_STATE_IN_GAME)
             {
-                States.menuState = 3;
+                States.menuState = States.MENU_IN_GAME;
             }
 
             Sounds.playSnd(Sounds.SN_BEEP);
@@ -1714,7 +1714,7 @@ namespace Speed_Tunnel
         private void resume_inGame_OnClick(object sender)
         {
             alpha = 0;
-            States.buttonPressed = 7;
+            States.buttonPressed = States.BUTTON_RESUME;
             Sounds.playSnd(Sounds.SN_BEEP);
         }
 
@@ -1726,28 +1726,28 @@ namespace Speed_Tunnel
         private void options_main_OnClick(object sender)
         {
             alpha = 0;
-            States.menuState = 12;
+            States.menuState = States.MENU_OPTIONS_WINDOW;
             Sounds.playSnd(Sounds.SN_BEEP);
         }
 
         private void info_main_OnClick(object sender)
         {
             alpha = 0;
-            States.buttonPressed = 3;
+            States.buttonPressed = States.BUTTON_INFO;
             Sounds.playSnd(Sounds.SN_BEEP);
         }
 
         private void items_main_OnClick(object sender)
         {
             alpha = 0;
-            States.buttonPressed = 22;
-            States.menuState = 16;
+            States.buttonPressed = States.BUTTON_ITEMS;
+            States.menuState = States.MENU_ITEMS_WINDOW;
             itemsRand = 5;
             Sounds.playItemLoop();
         }
 
         /// <summary>
-        /// The first start goes to the how-to screen (state 20). Its OK button sets firtRun and
+        /// The first start goes to the how-to screen. Its OK button sets firtRun and
         /// calls startGame.
         /// </summary>
         private void start_main_OnClick(object sender)
@@ -1759,7 +1759,7 @@ namespace Speed_Tunnel
             }
             else
             {
-                States.menuState = 20;
+                States.menuState = States.MENU_HOW_TO_BEFORE_START_WINDOW;
             }
         }
         /// <summary>
@@ -1768,7 +1768,7 @@ namespace Speed_Tunnel
         /// </summary>
         private void startGame()
         {
-            States.menuState = 19;
+            States.menuState = States.MENU_START_IN_WINDOW;
             startInTime.Reset(); startInTime.Start();//set time for before in window(3,2,1
             Sounds.playSnd(Sounds.SN_MENU_START_PICH);
         }
@@ -1792,7 +1792,7 @@ namespace Speed_Tunnel
                 backgroud.doNormalSpeed();
             }
 
-            if (States.appState == 2)
+            if (States.appState == States.APP_STATE_IN_MENU)
             {
                 backgroud.update();
             }
@@ -1801,14 +1801,14 @@ namespace Speed_Tunnel
             switch (States.menuState)
             {
 
-                case 23:
+                case States.MENU_INSERT_SCORE_WINDOW:
                     for (int i = 0; i < tc.Count; i++)
                     {
                         menu_back.HandleTouch(tc[i]);
                     }
                     break;
 
-                case 22:
+                case States.MENU_GLOBAL_HI_SCORE_WINDOW:
                     for (int i = 0; i < tc.Count; i++)
                     {
                         hiScoreNextButton.HandleTouch(tc[i]);
@@ -1816,22 +1816,22 @@ namespace Speed_Tunnel
                     }
                     break;
 
-                // After the countdown, the run starts (buttonPressed 16) if content has finished
-                // loading. Otherwise the screen moves to state 8, which waits for loading and then
+                // After the countdown, the run starts (BUTTON_LAUNCH_GAME) if content has
+                // finished loading. Otherwise the screen moves to MENU_LOADING_WINDOW, which waits for loading and then
                 // makes the same request.
-                case 19://INGAME in MENU (not in-game)
+                case States.MENU_START_IN_WINDOW:
                     if (startInTime.ElapsedMilliseconds > startInTime_limit)
                     {
                     if (States.contentThreadLoaded) {
-                        States.buttonPressed = 16;
+                        States.buttonPressed = States.BUTTON_LAUNCH_GAME;
                     } else {
-                        States.menuState = 8;
+                        States.menuState = States.MENU_LOADING_WINDOW;
                     }
                     }
                     break;
 
 
-                case 18: //check out other games
+                case States.MENU_CHECK_OTHER_GAMES_WINDOW: //check out other games
                     for (int i = 0; i < tc.Count; i++)
                     {
                         checkItButton.HandleTouch(tc[i]);
@@ -1840,7 +1840,7 @@ namespace Speed_Tunnel
 
 
 
-                case 1:
+                case States.MENU_MAIN:
                     for (int i = 0; i < tc.Count; i++)
                     {
 
@@ -1850,7 +1850,7 @@ namespace Speed_Tunnel
 
                     }
                     break;
-                case 12: // options
+                case States.MENU_OPTIONS_WINDOW:
                     // The options window is updated every frame, even without touches.
                     options_Window.update();
                     for (int i = 0; i < tc.Count; i++)
@@ -1858,7 +1858,7 @@ namespace Speed_Tunnel
                         options_Window.updateTouch(tc[i]);
                     }
                     break;
-                case 2: //info
+                case States.MENU_INFO:
 
 
 
@@ -1868,7 +1868,7 @@ namespace Speed_Tunnel
                     }
                     break;
 
-                case 16: // items
+                case States.MENU_ITEMS_WINDOW:
 
                     for (int i = 0; i < tc.Count; i++)
                     {                       
@@ -1883,13 +1883,13 @@ namespace Speed_Tunnel
                     }
                     break;
 
-                case 15://howto
+                case States.MENU_HOW_TO_WINDOW:
                     // A swing of ±0.3 radians. The phase grows by 0.04 per update, so one full
                     // swing takes about 157 updates (2π / 0.04).
                     tiltRotSpeed += 0.04f; tiltRot = (float)Math.Sin(tiltRotSpeed)*0.3f;
                     break;
 
-                case 20:
+                case States.MENU_HOW_TO_BEFORE_START_WINDOW:
                     for (int i = 0; i < tc.Count; i++)
                     {
                         okButton.HandleTouch(tc[i]);
@@ -1897,21 +1897,21 @@ namespace Speed_Tunnel
                     tiltRotSpeed += 0.04f; tiltRot = (float)Math.Sin(tiltRotSpeed) * 0.3f;
                     break;
 
-                case 11:
+                case States.MENU_OPTION_NOT_IN_TRIAL:
                     for (int i = 0; i < tc.Count; i++)
                     {
                         menu_back.HandleTouch(tc[i]);
                     }
                     break;
 
-                case 8://IN-GAME loading...
+                case States.MENU_LOADING_WINDOW:
 
                     if (States.contentThreadLoaded)
                     {
-                        States.buttonPressed = 16;
+                        States.buttonPressed = States.BUTTON_LAUNCH_GAME;
                     }
                     break;
-                case 4://INGAME
+                case States.MENU_BUTTON_WHILE_GAME: //INGAME
 
                     for (int i = 0; i < tc.Count; i++)
                     {               
@@ -1926,7 +1926,7 @@ namespace Speed_Tunnel
                     break;
 
 
-                case 3://IN-GAME MENU
+                case States.MENU_IN_GAME:
 
                     for (int i = 0; i < tc.Count; i++)
                     {
@@ -1934,7 +1934,7 @@ namespace Speed_Tunnel
                     }
                     break;
 
-                case 21:
+                case States.MENU_SELECT_HISCORE_TYPE_WINDOW:
 
                     for (int i = 0; i < tc.Count; i++)
                     {
@@ -1942,7 +1942,7 @@ namespace Speed_Tunnel
                     }
                     break;
 
-                case 5://WINDOW at END of game
+                case States.MENU_IN_GAME_END_GAME:
 
                     for (int i = 0; i < tc.Count; i++)
                     {
@@ -1950,7 +1950,7 @@ namespace Speed_Tunnel
                     }
                     break;
 
-                case 6:
+                case States.MENU_MUSIC_PROMPT:
 
                     for (int i = 0; i < tc.Count; i++)
                     {
@@ -1958,7 +1958,7 @@ namespace Speed_Tunnel
                     }
                     break;
 
-                case 10:
+                case States.MENU_GO_TO_MARKETPLACE_WINDOW:
                     for (int i = 0; i < tc.Count; i++)
                     {
                         updateTouch(tc[i], ref trial_ButtonsList);
@@ -1966,11 +1966,11 @@ namespace Speed_Tunnel
                     break;
 
                 // These states take no touches here.
-                case 7://resume
-                case 9://destroyed
-                case 13://mail
-                case 14://about
-                case 17://hiscore in end game
+                case States.MENU_BACK_BUTTON_PRESSED:
+                case States.MENU_LEVEL_CHOSE_WINDOW:
+                case States.MENU_INFO_WINDOW:
+                case States.MENU_ABOUT_WINDOW:
+                case States.MENU_LOCAL_HI_SCORE_WINDOW:
                     break;
             }
 
