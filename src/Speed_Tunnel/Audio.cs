@@ -154,9 +154,9 @@ namespace Speed_Tunnel
         public static void update_1()
         {
 
-            // Steps only while appState is 1 and music is enabled, so the stopwatch can run past
+            // Steps only during a run with music enabled, so the stopwatch can run past
             // musicSampTime. The next call then steps once and restarts it.
-            if ((States.appState == 1) && States.isMusic)
+            if ((States.appState == States.APP_STATE_IN_GAME) && States.isMusic)
             {
                 if (currInst != null)
                     if (time.ElapsedMilliseconds >= musicSampTime)

@@ -211,8 +211,8 @@ namespace Speed_Tunnel {
 
 
         public static void drawInMenu(Matrix v, Matrix p) {
-            // Draws only while the menu state is 16, the state that shows this item model.
-            if (States.menuState == 16) {
+            // Draws only while the items screen, which shows this item model, is open.
+            if (States.menuState == States.MENU_ITEMS_WINDOW) {
                 drawModel(v, p, Items.itemModel,
                     Matrix.CreateScale(1f) *
                     Matrix.CreateRotationY(ang) *

@@ -308,7 +308,7 @@ namespace Speed_Tunnel
 
         /// <summary>
         /// This also moves every obstacle through Update, so obstacles advance only when this is
-        /// called. Collisions are tested only in gameMode 0, with the player placed at outer angle
+        /// called. Collisions are tested only in normal mode, with the player placed at outer angle
         /// 180 and its inner angle measured relative to the obstacle.
         /// </summary>
         public bool checkObstCollision(TunnelGeometry tunnel, float obstaclesSpeed, float curveAngle, float playerAngle, Vector3 playerPos, float innerRadius, float pOffset)
@@ -318,7 +318,7 @@ namespace Speed_Tunnel
             {
                 Obstace obst = obstList[i];
                 obst.Update(tunnel, obstaclesSpeed, curveAngle, playerPos, playerAngle, innerRadius);
-                if (obst.isInUse() && States.gameMode == 0)
+                if (obst.isInUse() && States.gameMode == States.GAME_MODE_NORMAL)
                 {
                     Vector3 posOnTorus = tunnel.getPosOnTorus(MathHelper.ToRadians(180.0f), MathHelper.ToRadians(curveAngle + playerAngle - obst.angleInner), pOffset);
                     if (obst.checkCollision(playerAngle, modelColl, posOnTorus, ref States.playerBoundingSphere))
@@ -335,8 +335,9 @@ namespace Speed_Tunnel
         }
 
         /// <summary>
-        /// Both shot types need the obstacle within ±1.5 degrees of the shot's outer angle. Type 0
-        /// counts as a hit on that alone, while type 1 also needs the model collision test.
+        /// Both shot types need the obstacle within ±1.5 degrees of the shot's outer angle. A
+        /// SHOOT_TYPE_WHOLE shot counts as a hit on that alone, while SHOOT_TYPE_DETAIL also needs
+        /// the model collision test.
         /// </summary>
         public bool checkObstCollisionWithShoot(TunnelGeometry tunnel, ref Shoot shoot, float playerAngle, float curveAngle, float offset)
         {
@@ -346,15 +347,15 @@ namespace Speed_Tunnel
                 Obstace obst = obstList[i];
                 float range = 1.5f;
                 bool hit = false;
-                if (obst.isInUse() && States.gameMode == 0
+                if (obst.isInUse() && States.gameMode == States.GAME_MODE_NORMAL
                     && shoot.angleOut - range < obst.angleOuter && shoot.angleOut + range > obst.angleOuter
                     && shoot.doShoot)
                 {
-                    if (shoot.type == 0)
+                    if (shoot.type == Shoot.SHOOT_TYPE_WHOLE)
                     {
                         hit = true;
                     }
-                    if (shoot.type == 1)
+                    if (shoot.type == Shoot.SHOOT_TYPE_DETAIL)
                     {
                         Vector3 posOnTorus = tunnel.getPosOnTorus(MathHelper.ToRadians(180.0f), MathHelper.ToRadians(curveAngle + playerAngle - obst.angleInner), offset);
                         if (obst.checkCollision(playerAngle, modelColl, posOnTorus, ref States.playerBoundingSphere))

@@ -111,12 +111,12 @@ namespace Speed_Tunnel
 
         void y_axisButton_OnClick(object sender)
         {
-            States.currAxis = 1;
+            States.currAxis = States.AXIS_Y;
         }
 
         void x_axisButton_OnClick(object sender)
         {
-            States.currAxis = 0;
+            States.currAxis = States.AXIS_X;
         }
 
         void autoONOFF_OnClick(object sender)
@@ -232,17 +232,17 @@ namespace Speed_Tunnel
                 States.isMusic = true;
                 // isMusic was set true just above, so this effectively checks only whether
                 // MediaPlayer is already playing. If it is, the current menu state is kept in
-                // menuStateTmp so state 6 can return to it.
+                // menuStateTmp so the music prompt can return to it.
                 if (States.isMusic && MediaPlayer.State == MediaState.Playing)
                 {
                     States.menuStateTmp = States.menuState;
-                    States.menuState = 6;
+                    States.menuState = States.MENU_MUSIC_PROMPT;
                 }
-                else if (States.appState == 1)
+                else if (States.appState == States.APP_STATE_IN_GAME)
                 {
                     Music.setStartGameSudden();
                 }
-                else if (States.appState == 2)
+                else if (States.appState == States.APP_STATE_IN_MENU)
                 {
                     Music.startMenuMusic();
                 }
@@ -324,7 +324,7 @@ namespace Speed_Tunnel
             string t14 = "invert controls";
             string t15 = "auto  download  new  levels";
             string axis = "X";
-            if (States.currAxis == 1) axis = "Y";
+            if (States.currAxis == States.AXIS_Y) axis = "Y";
             // This replaces the text assigned to t15 above. The line is drawn on the row shared by
             // autoONOFF and the axis buttons.
             t15 = "              steering axis:   " + axis;
@@ -386,7 +386,7 @@ namespace Speed_Tunnel
                 States.vibrationFeedback = 1;
             }
             // Resets the shared press flag after the toggle.
-            States.buttonPressed = 0;
+            States.buttonPressed = States.BUTTON_NO_PRESSED;
         }
 
         
