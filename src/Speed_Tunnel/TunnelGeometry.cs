@@ -46,7 +46,7 @@ namespace Speed_Tunnel
             Vector2 textureCoordinate2 = Vector2.Zero;
 
 
-            Vector3 norm = new Vector3(), pos = new Vector3();
+            Vector3 firstPosition = new Vector3(), firstNormal = new Vector3();
 
             for (int j = iStart; j < iStop; j++)
             {
@@ -56,7 +56,7 @@ namespace Speed_Tunnel
             
                 // Moves the ring out to the torus radius, then turns it to its place on the big
                 // circle.
-                transform = Matrix.CreateTranslation((float)diameter / 2f, 0, 0) * Matrix.CreateRotationY(angle);
+                transform = Matrix.CreateTranslation(diameter / 2f, 0, 0) * Matrix.CreateRotationY(angle);
 
                 for (int i = 0; i < inSlice; i++)
                 {
@@ -81,10 +81,9 @@ namespace Speed_Tunnel
 
                     if (i == 0)
                     {
-                        // Keeps the first vertex of the ring for reuse; despite the names, norm
-                        // holds the position and pos the normal.
-                        norm = new Vector3(position.X, position.Y, position.Z);
-                        pos = new Vector3(normal.X, normal.Y, normal.Z);
+                        // Keeps the first vertex of the ring for reuse.
+                        firstPosition = new Vector3(position.X, position.Y, position.Z);
+                        firstNormal = new Vector3(normal.X, normal.Y, normal.Z);
                     }
 
                     if (isDual) AddVertexDual(position, textureCoordinate, textureCoordinate2);
@@ -98,8 +97,8 @@ namespace Speed_Tunnel
                         textureCoordinate = new Vector2(U * 1f + tx, V * (float)j / (float)slice + ty);
                         textureCoordinate2 = new Vector2(U * 1f / xTimes, V * (float)j / (float)slice / yTimes);
 
-                        if (isDual) AddVertexDual(norm, textureCoordinate, textureCoordinate2);
-                        else AddVertex(norm, -pos, textureCoordinate);
+                        if (isDual) AddVertexDual(firstPosition, textureCoordinate, textureCoordinate2);
+                        else AddVertex(firstPosition, -firstNormal, textureCoordinate);
                     }
                 }
             }
@@ -175,7 +174,7 @@ namespace Speed_Tunnel
             // Leaves out the player translation and incAng rotation, so the result is in torus
             // space, not view space. Overwrites the transform field, which is also used by
             // construction and updateTorus.
-            transform = Matrix.CreateTranslation((float)diameter / 2f, 0, 0) * Matrix.CreateRotationY(outerAngle) * transformPart1;
+            transform = Matrix.CreateTranslation(diameter / 2f, 0, 0) * Matrix.CreateRotationY(outerAngle) * transformPart1;
 
             normal1.X = (float)Math.Cos(innerAngle);
             normal1.Y = (float)Math.Sin(innerAngle);
