@@ -630,7 +630,7 @@ namespace Speed_Tunnel
             spriteBatch.Draw(memoryCubeTexLogo, new Rectangle(W / 2 - (int)(250f * States.ms.X), H / 2 - (int)(20f * States.ms.Y), (int)(150f * States.ms.X), (int)(150f * States.ms.Y)), Color.White);
             // Scaled by 0.5, so the centring uses half of the measured width. The y offset from
             // the bottom is multiplied by States.ms.X, not .Y.
-            spriteBatch.DrawString(spriteFont, t_3, new Vector2(W / 2 - c_3.X * 0.5f / 2, (float)(H - (float)(int)(100f * States.ms.X))), Menu.txtColor, 0, Vector2.Zero, 0.5f * States.ms, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, t_3, new Vector2(W / 2 - c_3.X * 0.5f / 2, H - (int)(100f * States.ms.X)), Menu.txtColor, 0, Vector2.Zero, 0.5f * States.ms, SpriteEffects.None, 1);
             spriteBatch.End();
 
         }
@@ -666,14 +666,14 @@ namespace Speed_Tunnel
             Vector2 c_1 = spriteFont.MeasureString(t_1);
 
             spriteBatch.Begin();
-            spriteBatch.DrawString(spriteFont, t_0, new Vector2((W - c_0.X * sXY.X) / 2, (float)midY - 100f * States.ms.Y), b, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
-            spriteBatch.DrawString(spriteFont, t_1, new Vector2(((float)W) * 0.25f - c_1.X * sXY.X / 2, midY - 60f * States.ms.Y), b, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, t_0, new Vector2((W - c_0.X * sXY.X) / 2, midY - 100f * States.ms.Y), b, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, t_1, new Vector2(W * 0.25f - c_1.X * sXY.X / 2, midY - 60f * States.ms.Y), b, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
 
-            spriteBatch.DrawString(spriteFont, Convert.ToString((int)((dist * States.speedPlus) + States.distTelePlus)), new Vector2(((float)W) * 0.25f - 10 * States.ms.X, (float)midY - 30f * States.ms.Y), sColor, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
-            spriteBatch.DrawString(spriteFont, Convert.ToString((int)States.points), new Vector2(((float)W) * 0.25f - 10 * States.ms.X, (float)midY), b, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, Convert.ToString((int)((dist * States.speedPlus) + States.distTelePlus)), new Vector2(W * 0.25f - 10 * States.ms.X, midY - 30f * States.ms.Y), sColor, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, Convert.ToString((int)States.points), new Vector2(W * 0.25f - 10 * States.ms.X, midY), b, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
             // speedLevel is stored from zero and shown from one. noticeHiScore stores hiSpeedLevel
             // with the same +1.
-            spriteBatch.DrawString(spriteFont, Convert.ToString(States.speedLevel + 1), new Vector2(((float)W) * 0.25f - 10 * States.ms.X, midY + 30f * States.ms.Y), b, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, Convert.ToString(States.speedLevel + 1), new Vector2(W * 0.25f - 10 * States.ms.X, midY + 30f * States.ms.Y), b, 0, Vector2.Zero, sXY, SpriteEffects.None, 1);
             spriteBatch.End();
 
             drawLocalHi_Score_Window();
@@ -794,7 +794,7 @@ namespace Speed_Tunnel
                 }
 
                 Vector2 er_vec = spriteFont.MeasureString(ret) *sXY*States.ms;
-                spriteBatch.DrawString(spriteFont, ret, new Vector2((float)W/2,(float)midY) - er_vec/2, b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
+                spriteBatch.DrawString(spriteFont, ret, new Vector2((float)W/2,midY) - er_vec/2, b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
             }
 
             spriteBatch.End();
@@ -821,13 +821,13 @@ namespace Speed_Tunnel
             spriteBatch.Begin();
             // The label width already includes States.ms and is multiplied by sXY.X again, which
             // matches the draw scale of sXY times States.ms.
-            spriteBatch.DrawString(spriteFont, t_hiscore, new Vector2(((float)W) * 0.75f - hiScore_vec.X * sXY.X/2, midY  - 60 * States.msY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, t_hiscore, new Vector2(W * 0.75f - hiScore_vec.X * sXY.X/2, midY  - 60 * States.msY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
             spriteBatch.DrawString(spriteFont, t_0, new Vector2((W - c_0.X * sXY.X) / 2, midY - 30 * States.msY), b, 0, Vector2.Zero, sXY*States.ms, SpriteEffects.None, 1);
-            spriteBatch.DrawString(spriteFont, t_1, new Vector2((W - c_1.X * sXY.X) / 2, (float)midY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, t_1, new Vector2((W - c_1.X * sXY.X) / 2, midY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
             spriteBatch.DrawString(spriteFont, t_2, new Vector2((W - c_2.X * sXY.X) / 2, midY + 30f * States.msY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
-            spriteBatch.DrawString(spriteFont, Convert.ToString(States.hiDist), new Vector2(((float)W) * 0.75f - 10 * States.msX, midY - 30 * States.msY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
-            spriteBatch.DrawString(spriteFont, Convert.ToString((int)States.hiPoints), new Vector2(((float)W) * 0.75f - 10 * States.msX, (float)midY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
-            spriteBatch.DrawString(spriteFont, Convert.ToString(States.hiSpeedLevel), new Vector2(((float)W) * 0.75f - 10 * States.msX, midY + 30 * States.msY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, Convert.ToString(States.hiDist), new Vector2(W * 0.75f - 10 * States.msX, midY - 30 * States.msY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, Convert.ToString((int)States.hiPoints), new Vector2(W * 0.75f - 10 * States.msX, midY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, Convert.ToString(States.hiSpeedLevel), new Vector2(W * 0.75f - 10 * States.msX, midY + 30 * States.msY), b, 0, Vector2.Zero, sXY * States.ms, SpriteEffects.None, 1);
             
             spriteBatch.End();
         }
@@ -852,7 +852,7 @@ namespace Speed_Tunnel
             }
 
             Vector2 loadingTxt_vec = spriteFont.MeasureString(ss) * sXY *States.ms;
-            spriteBatch.DrawString(spriteFont, ss, new Vector2((float)W / 2, (float)midY) - loadingTxt_vec/2, b, 0, Vector2.Zero, sXY*States.ms, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, ss, new Vector2((float)W / 2, midY) - loadingTxt_vec/2, b, 0, Vector2.Zero, sXY*States.ms, SpriteEffects.None, 1);
 
 
             spriteBatch.End();
@@ -867,16 +867,16 @@ namespace Speed_Tunnel
             // Negative, so the whole block moves up 40 scaled units. damagePos still sits 10 units
             // below the nominal bottom before this shift.
             float hud_delta_down = -40*States.ms.Y;
-            Vector2 speedPos = new Vector2(10 * States.ms.X, ((float)H) - 150f * States.ms.Y + hud_delta_down);
-            Vector2 energyPos = new Vector2(10 * States.ms.X, ((float)H) - 110f * States.ms.Y + hud_delta_down);
-            Vector2 distPos = new Vector2(10 * States.ms.X, ((float)H) - 70f * States.ms.Y + hud_delta_down);
-            Vector2 levelPos = new Vector2(10 * States.ms.X, ((float)H) - 30f * States.ms.Y + hud_delta_down);
-            Vector2 damagePos = new Vector2(10 * States.ms.X, ((float)H) + 10f * States.ms.Y + hud_delta_down);
+            Vector2 speedPos = new Vector2(10 * States.ms.X, H - 150f * States.ms.Y + hud_delta_down);
+            Vector2 energyPos = new Vector2(10 * States.ms.X, H - 110f * States.ms.Y + hud_delta_down);
+            Vector2 distPos = new Vector2(10 * States.ms.X, H - 70f * States.ms.Y + hud_delta_down);
+            Vector2 levelPos = new Vector2(10 * States.ms.X, H - 30f * States.ms.Y + hud_delta_down);
+            Vector2 damagePos = new Vector2(10 * States.ms.X, H + 10f * States.ms.Y + hud_delta_down);
 
 
             // The displayed speed is the square root of sz times the tunnel speed, scaled by
             // 100000 and truncated. Example: sz 4 and speed 0.003 give 2 × 0.003 × 100000 = 600.
-            float speedIndicator = (int)(Math.Sqrt((double)sz) * tunnelSpeed * 100000d);
+            float speedIndicator = (int)(Math.Sqrt(sz) * tunnelSpeed * 100000d);
 
             // This local hides the static txtColor, so HUD text uses this fixed near-black colour.
             Color txtColor = new Color(0.1f, 0.1f, 0.1f, 1f);
@@ -917,8 +917,8 @@ namespace Speed_Tunnel
             // Bar lengths for a 64-pixel gauge with one pixel of border each side. Energy is read
             // as a percentage, so 50 gives 31. Speed is relative to 750 and capped just under the
             // full 62.
-            float xx = (float)(w - 2)*energy/100f;
-            float ggg = (float)(w - 2) * speedIndicator/(750f);
+            float xx = (w - 2) * energy / 100f;
+            float ggg = (w - 2) * speedIndicator / 750f;
             if (ggg > (w - 2))
             {
                 ggg = w-3;
@@ -975,7 +975,7 @@ namespace Speed_Tunnel
             string s = "L O A D I N G";
             Vector2 loadingTxt_vec = spriteFont.MeasureString(s)*States.ms;
             spriteBatch.Begin();
-            spriteBatch.DrawString(spriteFont, s, new Vector2((float)(W - loadingTxt_vec.X) / 2,midY), Menu.txtColor, 0, Vector2.Zero, Vector2.One*States.ms, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, s, new Vector2((W - loadingTxt_vec.X) / 2,midY), Menu.txtColor, 0, Vector2.Zero, Vector2.One*States.ms, SpriteEffects.None, 1);
             spriteBatch.End();
         }
 
@@ -1049,8 +1049,8 @@ namespace Speed_Tunnel
 
 
             spriteBatch.Begin();
-            spriteBatch.DrawString(spriteFont, smallInfo_line_1, new Vector2(((float)width - txt1_vec.X*scl.X) / 2, (float)height / 2 - 20*States.ms.Y), txtColor, 0, Vector2.Zero, scl, SpriteEffects.None, 1);
-            spriteBatch.DrawString(spriteFont, smallInfo_line_2, new Vector2(((float)width - txt2_vec.X * scl2.X) / 2, (float)height / 2 + 20*States.ms.Y), txtColor, 0, Vector2.Zero, scl2, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, smallInfo_line_1, new Vector2((width - txt1_vec.X*scl.X) / 2, (float)height / 2 - 20*States.ms.Y), txtColor, 0, Vector2.Zero, scl, SpriteEffects.None, 1);
+            spriteBatch.DrawString(spriteFont, smallInfo_line_2, new Vector2((width - txt2_vec.X * scl2.X) / 2, (float)height / 2 + 20*States.ms.Y), txtColor, 0, Vector2.Zero, scl2, SpriteEffects.None, 1);
             spriteBatch.End();
 
             }
