@@ -917,11 +917,11 @@ namespace Speed_Tunnel
             // Bar lengths for a 64-pixel gauge with one pixel of border each side. Energy is read
             // as a percentage, so 50 gives 31. Speed is relative to 750 and capped just under the
             // full 62.
-            float xx = (w - 2) * energy / 100f;
-            float ggg = (w - 2) * speedIndicator / 750f;
-            if (ggg > (w - 2))
+            float energyBarLength = (w - 2) * energy / 100f;
+            float speedBarLength = (w - 2) * speedIndicator / 750f;
+            if (speedBarLength > (w - 2))
             {
-                ggg = w-3;
+                speedBarLength = w-3;
             }
 
 

@@ -328,17 +328,17 @@ namespace Speed_Tunnel
             // This replaces the text assigned to t15 above. The line is drawn on the row shared by
             // autoONOFF and the axis buttons.
             t15 = "              steering axis:   " + axis;
-            float hoox = 16f * States.msY;
+            float labelDown = 16f * States.msY;
 
             spriteBatch.Begin();
-            spriteBatch.DrawString(spriteFont, t10, new Vector2(W / 2 - 190.0f * States.msX, allSoundsONOFF.Position.Y + hoox), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
-            spriteBatch.DrawString(spriteFont, t12, new Vector2(W / 2 + (200) * States.msX, musicONOFF.Position.Y + hoox), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
-            spriteBatch.DrawString(spriteFont, t13, new Vector2(W / 2 - 190.0f * States.msX, vibrationONOFF.Position.Y + hoox), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
-            spriteBatch.DrawString(spriteFont, t14, new Vector2(W / 2 - 190.0f * States.msX, invertONOFF.Position.Y + hoox), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
-            spriteBatch.DrawString(spriteFont, t15, new Vector2(W / 2 - 190.0f * States.msX, autoONOFF.Position.Y + hoox), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
+            spriteBatch.DrawString(spriteFont, t10, new Vector2(W / 2 - 190.0f * States.msX, allSoundsONOFF.Position.Y + labelDown), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
+            spriteBatch.DrawString(spriteFont, t12, new Vector2(W / 2 + (200) * States.msX, musicONOFF.Position.Y + labelDown), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
+            spriteBatch.DrawString(spriteFont, t13, new Vector2(W / 2 - 190.0f * States.msX, vibrationONOFF.Position.Y + labelDown), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
+            spriteBatch.DrawString(spriteFont, t14, new Vector2(W / 2 - 190.0f * States.msX, invertONOFF.Position.Y + labelDown), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
+            spriteBatch.DrawString(spriteFont, t15, new Vector2(W / 2 - 190.0f * States.msX, autoONOFF.Position.Y + labelDown), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
             // The label is centred on the screen using its measured width, then shifted 25 units
             // right.
-            spriteBatch.DrawString(spriteFont, t8, new Vector2(W / 2 - spriteFont.MeasureString(t8).X * States.msX / 2 + (25) * States.msX, mspeed.Position.Y + hoox), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
+            spriteBatch.DrawString(spriteFont, t8, new Vector2(W / 2 - spriteFont.MeasureString(t8).X * States.msX / 2 + (25) * States.msX, mspeed.Position.Y + labelDown), Menu.txtColor, 0, Vector2.Zero, States.ms, SpriteEffects.None, 1.0f);
             spriteBatch.End();
 
 
