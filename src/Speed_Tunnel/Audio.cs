@@ -276,7 +276,7 @@ namespace Speed_Tunnel
             itemLoopInstance = sounds[SN_ITEM_LOOP];
 
             itemLoopInstance.IsLooped = true;
-            beeps.Add(Content.Load<SoundEffect>(path + "beep1")); ;
+            beeps.Add(Content.Load<SoundEffect>(path + "beep1"));
             beeps.Add(Content.Load<SoundEffect>(path + "beep2"));
 
             menuLoaded = true;

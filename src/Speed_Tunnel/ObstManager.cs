@@ -63,12 +63,11 @@ namespace Speed_Tunnel
             modelColl = new List<ObstModelCollidable>(ObstManager.NUM_OF_MODELS);
             models = new List<Model>(ObstManager.NUM_OF_MODELS);
             string tempNameModel = "modelsObst/base_";
-            String bullet = tempNameModel;
             // This must run before DataObstacles.Data is indexed below.
             DataObstacles.initData();
             for (int i = 0; i < NUM_OF_MODELS; i++)
             {
-                models.Add(Content.Load<Model>(bullet + i));
+                models.Add(Content.Load<Model>(tempNameModel + i));
                 modelColl.Add(new ObstModelCollidable(DataObstacles.Data[i]));
             }
 

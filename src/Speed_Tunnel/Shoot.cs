@@ -96,7 +96,7 @@ namespace Speed_Tunnel
                 // Distance covered scales with the current tunnel speed, so shots keep moving
                 // ahead of the player at any speed. For example, with tunnelSpeed 0.002 the step
                 // is 2 * 0.33 = 0.66 degrees per update.
-                angleOut -= (0 + tunnelSpeed * 1000) * speed;
+                angleOut -= tunnelSpeed * 1000 * speed;
 
                 // The angle around the torus comes from angleOut, and the angle around the tube
                 // comes from the tunnel's curve plus the player's angle at firing. Both are in

@@ -99,7 +99,7 @@ namespace Speed_Tunnel
             // incAngle 10, outAngle 0 gives (190*5+57) % 360 = 287 -> y about 204.1. C# % keeps
             // the sign, so a negative sum gives a negative y that only the -256 copies bring back
             // into view.
-            float posY = (0f + (incAngle - outAngle + 180f) * tc + 57f) % 360f / 360f * TunExtent; 
+            float posY = ((incAngle - outAngle + 180f) * tc + 57f) % 360f / 360f * TunExtent; 
 
             // Random scale between 0.15 and about 0.209 each frame makes the glow flicker.
             float s = 0.15f + (float)rand.NextDouble() / 17;
@@ -186,7 +186,7 @@ namespace Speed_Tunnel
 
             float posX = 0;
             // Same along-tunnel mapping as in drawPointLight, using the shot's ring angle.
-            float posY = (0f + (incAngle - shoot.angleOut + 180f) * tc + 57f) % 360f / 360f * TunExtent;
+            float posY = ((incAngle - shoot.angleOut + 180f) * tc + 57f) % 360f / 360f * TunExtent;
 
             // Fixed size with no flicker, unlike pickup glows.
             float s = 0.6f;
@@ -272,7 +272,7 @@ namespace Speed_Tunnel
 
             float posX = 0;
             // Same mapping as the shot, driven by the rocket's own ring angle.
-            float posY = (0f + (incAngle - rocket.angleOut + 180f) * tc + 57f) % 360f / 360f * TunExtent;
+            float posY = ((incAngle - rocket.angleOut + 180f) * tc + 57f) % 360f / 360f * TunExtent;
 
             float s = 0.6f;
 
